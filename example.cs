@@ -1,4 +1,4 @@
-#:project src/adasdasd/adasdasd
+#:project src/ImportSetting
 using ImportSetting;
 using System;
 
