@@ -27,10 +27,7 @@ namespace ImportSetting
         }
         private long GetTimeStamp(DateTime dt)
         {
-            double intResult = 0;
-            var ts = dt - new DateTime(1970, 1, 1);
-            intResult = ts.TotalSeconds;
-            return (long)intResult;
+            return (long)(dt - new DateTime(1970, 1, 1)).TotalSeconds;
         }
 
         private string GetMD5(string inputValue)
@@ -39,8 +36,7 @@ namespace ImportSetting
             {
                 var bs = md5.ComputeHash(Encoding.UTF8.GetBytes(inputValue));
                 var resultValue = BitConverter.ToString(bs);
-                string result = resultValue.Replace("-", "").ToLower();
-                return result;
+                return resultValue.Replace("-", "").ToLower();
             }
         }
 
