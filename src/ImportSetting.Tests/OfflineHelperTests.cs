@@ -18,7 +18,7 @@ namespace ImportSetting.Tests
                 aes.Key = Encoding.UTF8.GetBytes("OFFLINE_AES_KEY_");
                 var record = JObject.Parse(Encoding.UTF8.GetString(aes.DecryptEcb(Convert.FromBase64String(result.Key), PaddingMode.PKCS7)));
                 var timestamp = (long)record["Timestamp"];
-                var expected = (long)(DateTime.Now.AddDays(7) - new DateTime(1970, 1, 1)).TotalSeconds;
+                var expected = (long)(DateTime.Now.AddDays(7) - DateTime.UnixEpoch).TotalSeconds;
                 Assert.Equal(new SoftReg().getRNum(), result.Value);
                 Assert.Equal(result.Value, (string)record["HardDisk"]);
                 Assert.Equal("secret", (string)record["Passwrod"]);

@@ -27,7 +27,7 @@ namespace ImportSetting
         }
         private long GetTimeStamp(DateTime dt)
         {
-            return (long)(dt - new DateTime(1970, 1, 1)).TotalSeconds;
+            return (long)(dt - DateTime.UnixEpoch).TotalSeconds;
         }
 
         private string GetMD5(string inputValue)
